@@ -1,0 +1,27 @@
+[System.Serializable]
+public class Loby_fon : UnityEngine.MonoBehaviour {
+public UnityEngine.Texture2D logo;
+public UnityEngine.Texture2D proces;
+public float rotAngle;
+public UnityEngine.Vector2 pivotPoint;
+public Loby_fon() {
+}
+public virtual void Start() {
+}
+public virtual void Update() {
+}
+public virtual void OnGUI() {
+	UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(logo));
+	// The angle drops by 50 degrees per second of frame time and is never wrapped, so it keeps
+	// growing negative while the scene is open.
+	rotAngle = rotAngle - 50 * UnityEngine.Time.deltaTime;
+	pivotPoint = new UnityEngine.Vector2(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height - 50)));
+	// RotateAroundPivot changes the GUI matrix only for draws made after it in this call, so the
+	// full-screen logo above stays upright. The pivot (width/2, height-50) is the centre of the
+	// 50x50 spinner drawn next.
+	UnityEngine.GUIUtility.RotateAroundPivot(rotAngle, pivotPoint);
+	UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(UnityEngine.Screen.width / 2 - 25)), ((float)(UnityEngine.Screen.height - 75)), ((float)(50)), ((float)(50))), (UnityEngine.Texture)(proces));
+}
+public virtual void Main() {
+}
+}
