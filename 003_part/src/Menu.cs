@@ -70,6 +70,11 @@ public UnityEngine.GUIStyle podlozka_zadach;
 public UnityEngine.GUIStyle podlozka_zadach_2;
 public UnityEngine.GUIStyle podlozka_zadach_off;
 public UnityEngine.GUIStyle text_reiting;
+public static System.Collections.Generic.Dictionary<string, string> biblioteka_my_game;
+public static bool[] my_game_a = new bool[100];
+public static bool[] game_wait_me = new bool[100];
+public static bool[] wis_my_game_a = new bool[100];
+public static string hod_ingame = string.Empty;
 /// <summary>
 /// These defaults apply only until Start reads the stored preferences.
 /// </summary>
@@ -90,6 +95,12 @@ public virtual void Start() {
 	}
 	Global.game_over = false;
 	Global.online = false;
+	// The puzzle lines ship as a text asset, one FEN a line, and are read once, when the menu first
+	// needs them.
+	if (Global.lines_z == null) {
+		Global.lines_z = ((UnityEngine.TextAsset)(UnityEngine.Resources.Load("puzzles"))).text.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
+		Global.max_z = Global.lines_z.Length;
+	}
 	// At least the first puzzle is always unlocked, even on a first run with nothing stored.
 	Global.Zadachnik_open = UnityEngine.PlayerPrefs.GetInt("Zadachnik_open");
 	if (Global.Zadachnik_open < 1) {

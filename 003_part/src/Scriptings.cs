@@ -362,7 +362,7 @@ public class Scriptings : MonoBehaviour
 							if ((!Global.online) && (GUI.Button(new Rect(Screen.width - 370 * scale * 1.5f, 250 * scale, 209 * scale * 2, 111 * scale * 2), "", rev_)))
 							{
 								Global.Zadachnik_open++;
-								PlayerPrefs.SetInt("Zadachnik_open_", Global.Zadachnik_open);
+								PlayerPrefs.SetInt("Zadachnik_open", Global.Zadachnik_open);
 								PlayerPrefs.Save();
 								Global.lines_game = Global.lines_z[Global.num_line];
 								JsJester.Js_maxDepth = 6;
