@@ -3,12 +3,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 public class Play
 {
+	// The scripts' statics, as they were when the program started.
+	static readonly FieldInfo[] statics = new[] { typeof(Global), typeof(Menu), typeof(JsJester) }
+		.SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+	static readonly object[] launch = statics.Select(f => f.GetValue(null)).ToArray();
 	public readonly List<string> Lines = new List<string>();
 	Host host;
 
@@ -25,7 +30,7 @@ public class Play
 	public void Restart()
 	{
 		if (host != null) PlayerPrefs.Save();
-		foreach (var type in new[] { typeof(Global), typeof(Menu), typeof(JsJester) }) type.TypeInitializer.Invoke(null, null);
+		for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, launch[i] is Array a ? a.Clone() : launch[i]);
 		PlayerPrefs.Reload();
 		host = new Host();
 	}
