@@ -31,24 +31,27 @@ public static class GameServer
 
 	public static void Main(string[] args)
 	{
-		var thread = Start(int.Parse(args[0]));
+		Start(int.Parse(args[0]));
 		Console.WriteLine("serving /chess/index.php on 127.0.0.1:" + args[0]);
-		thread.Join();
+		Thread.Sleep(Timeout.Infinite);
 	}
 
-	// Serves on 127.0.0.1:port until the process ends.
-	public static Thread Start(int port)
+	// Serves on 127.0.0.1:port until the listener is stopped.
+	public static TcpListener Start(int port)
 	{
 		var listener = new TcpListener(IPAddress.Loopback, port);
 		listener.Start();
-		var thread = new Thread(() =>
+		new Thread(() =>
 		{
-			while (true)
-				using (var client = listener.AcceptTcpClient())
-					try { Serve(client.GetStream()); } catch (IOException) { }
-		}) { IsBackground = true };
-		thread.Start();
-		return thread;
+			try
+			{
+				while (true)
+					using (var client = listener.AcceptTcpClient())
+						try { Serve(client.GetStream()); } catch (IOException) { }
+			}
+			catch (SocketException) { }
+		}) { IsBackground = true }.Start();
+		return listener;
 	}
 
 	static void Serve(Stream stream)
