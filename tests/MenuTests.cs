@@ -35,6 +35,7 @@ public class MenuTests
 		Assert.Contains("scene: loby", look);
 		Assert.Contains("texture proces", look);
 		Assert.Contains("\"Connect.\"", play.Do("wait 0.5", "look"));
+		Assert.True(Play.Get<Loby_fon>("Loby_fon").rotAngle < -25);
 		Assert.Contains("\"Connect....\"", play.Do("wait 1.5", "look"));
 		Assert.Contains("\"Connect\"", play.Do("wait 0.52", "look"));
 	}
