@@ -42,7 +42,7 @@ public class OnlineTests
 			play.Do("call BD_online_game UpdateGame ann_bob 4k3/8/8/8/4P3/8/8/4K3[del]b[del]-[del]e3[del]0[del]1 e2e4 ann");
 			play.Do("call BD_online_game GetGame ann_bob False");
 			Assert.Equal("4k3/8/8/8/4P3/8/8/4K3 b - e3 0 1", Global.save_doska_);
-			Assert.Equal("e2e4", Menu.hod_ingame);
+			Assert.Equal("e2e4", Global.hod_player);
 			play.Do("call BD_online_game AllMyGame ann_bob bob 3", "call BD_online_game AllWhisMyGame ann_bob ann 4");
 			Assert.True(Menu.my_game_a[3] && Menu.game_wait_me[3] && Menu.wis_my_game_a[4]);
 			Assert.False(Menu.game_wait_me[4]);
@@ -69,27 +69,27 @@ public class OnlineTests
 	}
 
 	[Fact]
-	public void OpponentsLegalMoveIsPlayedInTheOnlineGame()
+	public void OpponentsMoveFromTheServerIsPlayedInTheOnlineGame()
 	{
 		var play = new Play();
 		var server = GameServer.Start(port);
 		try
 		{
-			play.Do("key", "click newgame", "click type_2pl", "call BD_online_game NewGame eve fay");
-			Global.hod_player_last_podsvetka = "e2e4";
-			Global.hod_player = "e2e5";
-			play.Do("call BD_online_game GetGame eve_fay True", "wait 3.1", "click button", "wait 0.1");
+			play.Do("key", "click newgame", "click type_W", "click Go_back", "click type_2pl", "call BD_online_game NewGame eve fay",
+				"call BD_online_game UpdateGame eve_fay rnbqkbnr/pppppppp/8/8/4P3/8/PPPP1PPP/RNBQKBNR[del]b[del]KQkq[del]e3[del]0[del]1 e2e4 eve");
+			Assert.DoesNotContain("exception", play.Do("call BD_online_game GetGame eve_fay True", "wait 3.1", "click button", "wait 1"));
+			Assert.Equal(21, Play.Game.statusTcp);
+			Assert.Equal("Oponent's move", Play.Game.message2show);
+			Assert.Equal("e2", Global.hod_vrag_o);
+			Assert.Equal("e4", Global.hod_vrag_n);
+			play.Do("call BD_online_game UpdateGame eve_fay rnbqkbnr/pppp1ppp/8/4p3/4P3/8/PPPP1PPP/RNBQKBNR[del]w[del]KQkq[del]e6[del]0[del]2 e7e5 fay", "call BD_online_game GetGame eve_fay False", "wait 1");
 		}
 		finally
 		{
 			server.Stop();
 		}
-		Assert.Equal(21, Play.Game.statusTcp);
-		Assert.Equal("Oponent's move", Play.Game.message2show);
-		Assert.Equal(1, Play.Game.C0.c0_sidemoves);
-		Global.hod_player = "e2e4";
-		play.Do("wait 0.1");
-		Assert.Equal("wp", Play.Game.C0.c0_D_what_at("e4"));
+		Assert.Equal("bp", Play.Game.C0.c0_D_what_at("e5"));
+		Assert.Equal("", Play.Game.C0.c0_D_what_at("e7"));
 		Assert.Equal("Your move...", Play.Game.message2show);
 	}
 }

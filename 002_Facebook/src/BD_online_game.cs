@@ -339,8 +339,8 @@ public class BD_online_game: MonoBehaviour {
 		sv_dos=sv_dos.Replace("[del]"," ");
 
 		Global.save_doska_=sv_dos;
-		Menu.hod_ingame=dic ["data_last_hod"];
-		Debug.Log("Global data_last_hod : "+Menu.hod_ingame);
+		Global.hod_player=Global.hod_player_last_podsvetka=dic ["data_last_hod"];
+		Debug.Log("Global data_last_hod : "+Global.hod_player);
 		Debug.Log("Global DOSKA: "+Global.save_doska_);
 		if (LoadL) {
 			Global.lines_game=sv_dos;

@@ -74,7 +74,6 @@ public static System.Collections.Generic.Dictionary<string, string> biblioteka_m
 public static bool[] my_game_a = new bool[100];
 public static bool[] game_wait_me = new bool[100];
 public static bool[] wis_my_game_a = new bool[100];
-public static string hod_ingame = string.Empty;
 /// <summary>
 /// These defaults apply only until Start reads the stored preferences.
 /// </summary>
