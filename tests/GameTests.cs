@@ -141,6 +141,17 @@ public class GameTests
 		Assert.Null(GameObject.Find("Star_1"));
 		Assert.True(GameObject.Find("Star_2") != null && GameObject.Find("Num_3") != null);
 		Assert.Equal(2, Global.zvezd_sum);
+
+		// 3 moves cost the second star, 2 the third, and the 4 after that the last: the lose screen.
+		for (int i = 0; i < 9; i++)
+		{
+			Assert.DoesNotContain("texture fon_", play.Do("look"));
+			play.Do(i % 2 == 0 ? "click plane_d1" : "click plane_e1", i % 2 == 0 ? "click plane_e1" : "click plane_d1", "wait 0.2");
+		}
+		Assert.True(Global.lose_zadacha);
+		Assert.Contains("button rev_", play.Do("look"));
+		Assert.Contains("level: FB_Start_connect", play.Do("click continue_"));
+		Assert.DoesNotContain("texture fon_", play.Do("click newgame", "click type_W", "click Skill_4", "wait 3.1", "click button", "look"));
 	}
 
 	[Fact]
