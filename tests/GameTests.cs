@@ -149,7 +149,8 @@ public class GameTests
 			play.Do(i % 2 == 0 ? "click plane_d1" : "click plane_e1", i % 2 == 0 ? "click plane_e1" : "click plane_d1", "wait 0.2");
 		}
 		Assert.True(Global.lose_zadacha);
-		Assert.Contains("button rev_", play.Do("look"));
+		Assert.Contains("button rev_", play.Do("wait 0.1", "look"));
+		Assert.Equal(0, Global.zvezd_sum);
 		Assert.Contains("level: FB_Start_connect", play.Do("click continue_"));
 		Assert.DoesNotContain("texture fon_", play.Do("click newgame", "click type_W", "click Skill_4", "wait 3.1", "click button", "look"));
 	}

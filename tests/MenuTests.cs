@@ -81,6 +81,7 @@ public class MenuTests
 		Assert.Contains("button Skill_2", play.Do("click to_right", "look"));
 		Assert.Contains("button Skill_3", play.Do("click to_right", "look"));
 		Assert.Contains("level: preloud", play.Do("click Skill_3"));
+		Assert.Equal(1, Global.skin_on);
 		Assert.Equal(1, Global.glubina_proscheta);
 		Assert.Equal(2, PlayerPrefs.GetInt("Num_scill"));
 		Assert.Equal(1, PlayerPrefs.GetInt("GPC"));
@@ -127,7 +128,10 @@ public class MenuTests
 		Assert.Equal(2, PlayerPrefs.GetInt("Num_skyn"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Num_bk"));
 		Assert.Equal(0, Global.sound);
-		play.Do("click sound_off", "click option");
+		play.Restart();
+		play.NewGame("type_W");
+		Assert.Equal(0, Global.sound);
+		play.Do("click option", "click sound_off", "click option");
 		Assert.Equal(1, PlayerPrefs.GetInt("Num_sound"));
 		Assert.False(Global.opt_game);
 		Assert.Contains("\"Leave the game?\"", play.Do("click Go_back", "look"));

@@ -120,7 +120,8 @@ public virtual void Start() {
 	if (UnityEngine.PlayerPrefs.GetInt("Num_bk") != 0) {
 		Num_bk = UnityEngine.PlayerPrefs.GetInt("Num_bk");
 	}
-	if (UnityEngine.PlayerPrefs.GetInt("Num_sound") != 0) {
+	// Sound off is saved as 0, so only a missing key keeps the default.
+	if (UnityEngine.PlayerPrefs.HasKey("Num_sound")) {
 		Num_sound = UnityEngine.PlayerPrefs.GetInt("Num_sound");
 	}
 	if (UnityEngine.PlayerPrefs.GetInt("reiting") != 0) {
@@ -131,9 +132,10 @@ public virtual void Start() {
 	}
 	Global.skin_figure = Num_skyn;
 	Global.skin_on = Num_bk;
-	// The skin is written back so that the later GetInt("Num_skyn") calls on game start return the
-	// value actually used.
+	// The skin and board are written back so that the later GetInt("Num_skyn") and GetInt("Num_bk")
+	// calls on game start return the values actually used.
 	UnityEngine.PlayerPrefs.SetInt("Num_skyn", Num_skyn);
+	UnityEngine.PlayerPrefs.SetInt("Num_bk", Num_bk);
 	// Ceil keeps the puzzle tile font at 1 or more on very small screens.
 	podlozka_zadach.fontSize = UnityEngine.Mathf.CeilToInt(100 * scale);
 	podlozka_zadach_2.fontSize = UnityEngine.Mathf.CeilToInt(100 * scale);

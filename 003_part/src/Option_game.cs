@@ -49,11 +49,12 @@ public class Option_game : MonoBehaviour {
 		// every rect halves.
 		scale = ScH/1280;
 		
-		// PlayerPrefs.GetInt returns 0 for a missing key, so 0 is read as "never saved" and the
-		// field default of 1 is kept.
+		// PlayerPrefs.GetInt returns 0 for a missing key, so a skin or board of 0 is read as "never
+		// saved" and the field default of 1 is kept. Sound off is a saved 0, so only a missing key
+		// keeps its default.
 		if (PlayerPrefs.GetInt("Num_skyn")!=0) Num_skyn = PlayerPrefs.GetInt("Num_skyn");
 		if (PlayerPrefs.GetInt("Num_bk")!=0) Num_bk = PlayerPrefs.GetInt("Num_bk");
-		if (PlayerPrefs.GetInt("Num_sound")!=0) Num_sound = PlayerPrefs.GetInt("Num_sound");
+		if (PlayerPrefs.HasKey("Num_sound")) Num_sound = PlayerPrefs.GetInt("Num_sound");
 	}
 
 

@@ -76,9 +76,9 @@ public class Pers_on_off : MonoBehaviour {
 			
 			// Running out of moves costs a star and refills the budget: with 3 stars and 2 moves,
 			// two bad moves leave 2 stars and 3 moves.
-			if ( nam_over == 0 ) { star_all --; if ( star_all == 2 ) nam_over = 3; if ( star_all == 1 ) nam_over= 2; if ( star_all == 0) nam_over = 4;}
-			// The last star gone, the puzzle is lost.
-			if ( star_all < 0 ) Global.lose_zadacha = true;
+			if ( nam_over == 0 && star_all > 0 ) { star_all --; if ( star_all == 2 ) nam_over = 3; if ( star_all == 1 ) nam_over= 2; if ( star_all == 0) nam_over = 4;}
+			// With no star left and that last budget spent too, the puzzle is lost; stars stop at 0.
+			if ( star_all == 0 && nam_over == 0 ) Global.lose_zadacha = true;
 			
 			//Отоброжение туч и звёзд
 			if (star_all>2) Star_1.active = true; else Star_1.active = false;

@@ -51,6 +51,7 @@ namespace UnityEngine
 
 		public static void Reload() { keys = null; }
 		public static int GetInt(string key) { string v; return Keys.TryGetValue(key, out v) && v[0] == 'I' ? int.Parse(v.Substring(1)) : 0; }
+		public static bool HasKey(string key) { return Keys.ContainsKey(key); }
 		public static string GetString(string key) { string v; return Keys.TryGetValue(key, out v) && v[0] == 'S' ? v.Substring(1) : ""; }
 		public static void SetInt(string key, int value) { Keys[key] = "I" + value; }
 		public static void SetString(string key, string value) { Keys[key] = "S" + value; }
