@@ -12,9 +12,11 @@ public virtual void Update() {
 }
 public virtual void OnGUI() {
 	UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(logo));
-	// The angle drops by 50 degrees per second of frame time and is never wrapped, so it keeps
-	// growing negative while the scene is open.
-	rotAngle = rotAngle - 50 * UnityEngine.Time.deltaTime;
+	// The angle drops by 50 degrees per second of frame time, on the repaint pass alone, and is
+	// never wrapped, so it keeps growing negative while the scene is open.
+	if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint) {
+		rotAngle = rotAngle - 50 * UnityEngine.Time.deltaTime;
+	}
 	pivotPoint = new UnityEngine.Vector2(((float)(UnityEngine.Screen.width / 2)), ((float)(UnityEngine.Screen.height - 50)));
 	// RotateAroundPivot changes the GUI matrix only for draws made after it in this call, so the
 	// full-screen logo above stays upright. The pivot (width/2, height-50) is the centre of the

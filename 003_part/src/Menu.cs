@@ -146,9 +146,11 @@ public virtual void OnGUI() {
 	// mirror the current menu state.
 	Global.end_game_ = false;
 	Global.sound = Num_sound;
-	// The promo slot changes every 20 seconds of accumulated frame time; the counter restarts at 0
-	// after each change.
-	adv_time = adv_time + UnityEngine.Time.deltaTime;
+	// The promo slot changes every 20 seconds of accumulated frame time, counted on the repaint pass
+	// alone; the counter restarts at 0 after each change.
+	if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint) {
+		adv_time = adv_time + UnityEngine.Time.deltaTime;
+	}
 	if (adv_time > 20) {
 		adv_num = UnityEngine.Random.Range(1, 24);
 		adv_time = 0;

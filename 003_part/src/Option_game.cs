@@ -80,7 +80,9 @@ public class Option_game : MonoBehaviour {
 			
 
 			// speed is in layout units per second, so 5 takes over two minutes to cover the 92 to
-			// 755 range unless it is raised in the Inspector.
+			// 755 range unless it is raised in the Inspector. OnGUI runs for several events a
+			// frame, so the panel moves on the repaint alone.
+			if (Event.current.type == EventType.Repaint)
 			if (Global.opt_game){
 				//Анимация меню
 				viezd += speed*Time.deltaTime;

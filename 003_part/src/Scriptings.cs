@@ -740,7 +740,7 @@ public class Scriptings : MonoBehaviour
 		{
 			DragDetect();
 		}
-		if (bonus_work_2 && message2show.Length >= 15)
+		if (bonus_work_2 && message2show.Length >= 16)
 		{
 			// When the engine replies in the "My move is e2-e4" form, characters 11, 12, 14 and 15
 			// are the two squares without the dash, so bonus_hod becomes "e2e4". The move is then
@@ -1405,10 +1405,10 @@ public class Scriptings : MonoBehaviour
 			// "Jester:", "Crafty:", "Rybka:", "Stockfish:"
 			if ((answer.Length > 6) && (answer.Substring(0, 7) == "Jester:"))
 			{
-				// Replies look like "Jester: e2e4", with an optional promotion letter at index 13.
+				// Replies look like "Jester: e2e4", with an optional promotion letter at index 12.
 				// The shown message gains a dash after the first square: "Jester: e2-e4".
 				hod_eng = answer.Substring(8, 4);
-				C0.c0_become_from_engine = answer.Length >= 13 ? answer.Substring(13, 1).ToUpper() : "Q";
+				C0.c0_become_from_engine = answer.Length >= 13 ? answer.Substring(12, 1).ToUpper() : "Q";
 				if (hod_eng.Length > 0)
 				{
 					message2show = answer.Substring(0, 10) + "-" + answer.Substring(10);
@@ -1460,7 +1460,7 @@ public class Scriptings : MonoBehaviour
 				// Any other reply is read as "e2-e4", with a promotion letter at index 6 as in
 				// "e7-e8=Q". Only this form is checked with c0_D_can_be_moved first. The message
 				// "My move is e2-e4" is what the hint code in Update reads back.
-				C0.c0_become_from_engine = answer.Length <= 5 ? "Q" : answer.Substring(6, 1);
+				C0.c0_become_from_engine = answer.Length <= 6 ? "Q" : answer.Substring(6, 1);
 				if (C0.c0_D_can_be_moved(answer.Substring(0, 2), answer.Substring(3, 2)))
 				{
 					message2show = "My move is " + answer;

@@ -39,6 +39,15 @@ namespace UnityEngine
 		public static void DrawTexture(Rect position, Texture image) { Runtime.Draw("texture", position, image == null ? "" : image.name, ""); }
 	}
 
+	// The host runs one OnGUI pass a frame, which takes the click and draws: that pass is the repaint.
+	public enum EventType { Repaint }
+
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	public static class GUIUtility
 	{
 		// Rotation changes nothing in a text record.
