@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Scriptings : MonoBehaviour
@@ -150,8 +149,8 @@ public class Scriptings : MonoBehaviour
 		}
 		if (hod_last.Length > 0)
 		{
-			hod_back_last = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (hod_last[0])), hod_last[1]), "");
-			hod_now_last = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (hod_last[2])), hod_last[3]), "");
+			hod_back_last = "" + hod_last[0] + hod_last[1];
+			hod_now_last = "" + hod_last[2] + hod_last[3];
 			Global.hod_vrag_o = hod_back_last;
 			Global.hod_vrag_n = hod_now_last;
 		}
@@ -197,7 +196,7 @@ public class Scriptings : MonoBehaviour
 				if (!(timer_end <= 15))
 				{
 					Global.game_lose_banner = true;
-					PlayerPrefs.SetString("Save_Chess", ("") + (""));
+					PlayerPrefs.SetString("Save_Chess", "");
 					if (Global.game_plays_count == -6)
 					{
 						rete_me();
@@ -302,7 +301,7 @@ public class Scriptings : MonoBehaviour
 							{
 								Global.end_fb_game = true;
 							}
-							PlayerPrefs.SetString("Save_Chess", ("") + (""));
+							PlayerPrefs.SetString("Save_Chess", "");
 							GUI.DrawTexture(new Rect(300 * scale, 200 * scale, 624 * scale * 1.7f, 540 * scale * 1.7f), whitewins);
 							if ((!Global.online) && (GUI.Button(new Rect(Screen.width - 500 * scale * 1.5f, 550 * scale, 209 * scale * 3, 111 * scale * 3), "", continue_)))
 							{
@@ -450,7 +449,7 @@ public class Scriptings : MonoBehaviour
 				if (!(timer_end <= 15))
 				{
 					Global.game_lose_banner = true;
-					PlayerPrefs.SetString("Save_Chess", ("") + (""));
+					PlayerPrefs.SetString("Save_Chess", "");
 					if (Global.game_plays_count == -6)
 					{
 						rete_me();
@@ -592,8 +591,8 @@ public class Scriptings : MonoBehaviour
 			// The online scene restores the last-move highlight, which needs at least four
 			// characters here.
 			hod_last = Global.hod_player_last_podsvetka;
-			hod_back_last = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (hod_last[0])), hod_last[1]), "");
-			hod_now_last = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (hod_last[2])), hod_last[3]), "");
+			hod_back_last = "" + hod_last[0] + hod_last[1];
+			hod_now_last = "" + hod_last[2] + hod_last[3];
 			Global.hod_vrag_o = hod_back_last;
 			Global.hod_vrag_n = hod_now_last;
 		}
@@ -653,7 +652,7 @@ public class Scriptings : MonoBehaviour
 				WH_.Play();
 			}
 			PlayerPrefs.DeleteKey("Save_Chess");
-			PlayerPrefs.SetString("Save_Chess", ("") + (C0.c0_get_FEN()));
+			PlayerPrefs.SetString("Save_Chess", C0.c0_get_FEN());
 			PlayerPrefs.SetInt("Save_wite", Global.player_wite);
 			PlayerPrefs.Save();
 		}
@@ -745,15 +744,15 @@ public class Scriptings : MonoBehaviour
 			// When the engine replies in the "My move is e2-e4" form, characters 11, 12, 14 and 15
 			// are the two squares without the dash, so bonus_hod becomes "e2e4". The move is then
 			// taken back and only highlighted through Global.bonus_o and Global.bonus_n.
-			bonus_hod = RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (message2show[11])), (message2show[12])), (message2show[14])), (message2show[15])), "");
-			print(RuntimeServices.op_Addition((("") + (message2show.Length)), ""));
+			bonus_hod = "" + message2show[11] + message2show[12] + message2show[14] + message2show[15];
+			print(message2show.Length);
 			print(message2show);
-			print(RuntimeServices.op_Addition((("") + (bonus_hod)), ""));
+			print(bonus_hod);
 			bonis_light = bonus_hod.Length;
 			if (bonis_light > 0)
 			{
-				bonus_l = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (bonus_hod[0])), bonus_hod[1]), "");
-				bonus_n = RuntimeServices.op_Addition(RuntimeServices.op_Addition((("") + (bonus_hod[2])), bonus_hod[3]), "");
+				bonus_l = "" + bonus_hod[0] + bonus_hod[1];
+				bonus_n = "" + bonus_hod[2] + bonus_hod[3];
 			}
 			Global.bonus_o = bonus_l;
 			Global.bonus_n = bonus_n;
@@ -825,7 +824,7 @@ public class Scriptings : MonoBehaviour
 		// original square.
 		char a = Convert.ToChar(Convert.ToInt32("a"[0]) + (Convert.ToInt32("h"[0]) - Convert.ToInt32(ats[0])));
 		string b = (9 - Convert.ToInt32(ats.Substring(1, 1))).ToString();
-		return (RuntimeServices.op_Addition((string)(("") + (a)), b));
+		return a + b;
 	}
 
 	public virtual void MouseMovement()
@@ -1342,8 +1341,8 @@ public class Scriptings : MonoBehaviour
 					Global.hod_player_last = C0.c0_D_last_move_was();
 					if (Global.hod_player.Length > 0)
 					{
-						string gh1 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((("") + (Global.hod_player[0]))), Global.hod_player[1]), "");
-						string gh2 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(((("") + (Global.hod_player[2]))), Global.hod_player[3]), "");
+						string gh1 = "" + Global.hod_player[0] + Global.hod_player[1];
+						string gh2 = "" + Global.hod_player[2] + Global.hod_player[3];
 						if (C0.c0_D_can_be_moved(gh1, gh2))
 						{
 							C0.c0_move_to(gh1, gh2);
