@@ -120,8 +120,6 @@ public class Scriptings : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool ss;
-		ss = true;
 		// game_plays_count -6 shows the rating screen and 10 (from "never") is kept; any other
 		// value above 6 wraps to 0. "Later" sets 5 and the rating button sets 0.
 		if ((Global.game_plays_count > 6) && (Global.game_plays_count != 10))
@@ -493,7 +491,7 @@ public class Scriptings : MonoBehaviour
 					}
 				}
 			}
-			if (Global.lose_zadacha == ss)
+			if (Global.lose_zadacha)
 			{
 				GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fon_);
 				if ((!Global.online) && (GUI.Button(new Rect(Screen.width / 2 - (209 * scale * 1.5f) / 2, 750 * scale, 209 * scale * 1.5f, 111 * scale * 1.5f), "", continue_)))
@@ -1030,7 +1028,7 @@ public class Scriptings : MonoBehaviour
 					// Clones plane_a8 for the other 62 squares, stepping vv files right of a and
 					// 8-n ranks down from 8. The clone's name is what MouseMovement and DragDetect
 					// look up to map a hit back to a square.
-					plane_SHAH = (GameObject)(GameObject)UnityEngine.Object.Instantiate(a1,
+					plane_SHAH = (GameObject)UnityEngine.Object.Instantiate(a1,
 						a1.transform.position + new Vector3(x_delta * vv, y_delta * Mathf.Sqrt(Mathf.Pow(vv, 2) + Mathf.Pow(8 - n, 2)), z_delta * (8 - n)),
 						a1.transform.rotation);
 					plane_SHAH.name = plane_name;
@@ -1090,9 +1088,9 @@ public class Scriptings : MonoBehaviour
 		// the templates were.
 		GameObject move_pattern = GameObject.Find("MoveParticle");
 		GameObject drag_pattern = GameObject.Find("DragParticle");
-		GameObject particle_active = (GameObject)(GameObject)UnityEngine.Object.Instantiate(move_pattern, move_pattern.transform.position, move_pattern.transform.rotation);
+		GameObject particle_active = (GameObject)UnityEngine.Object.Instantiate(move_pattern, move_pattern.transform.position, move_pattern.transform.rotation);
 		particle_active.name = "MoveParticle_active";
-		GameObject dragParticle_active = (GameObject)(GameObject)UnityEngine.Object.Instantiate(drag_pattern, drag_pattern.transform.position, drag_pattern.transform.rotation);
+		GameObject dragParticle_active = (GameObject)UnityEngine.Object.Instantiate(drag_pattern, drag_pattern.transform.position, drag_pattern.transform.rotation);
 		dragParticle_active.name = "DragParticle_active";
 	}
 
@@ -1101,7 +1099,7 @@ public class Scriptings : MonoBehaviour
 		GameObject piece1 = null;
 		GameObject piece2 = GameObject.Find("chessboard_min2/" + piecetype);
 		var position = PiecePosition(piecetype, piece_at);
-		piece1 = (GameObject)(GameObject)UnityEngine.Object.Instantiate(piece2, position, piece2.transform.rotation);
+		piece1 = (GameObject)UnityEngine.Object.Instantiate(piece2, position, piece2.transform.rotation);
 		piece1.name = "piece_" + piece_at;
 		// Colour comes from a reference rook's material, so both rooks must stay in the scene even
 		// while hidden.
@@ -1194,34 +1192,32 @@ public class Scriptings : MonoBehaviour
 			// Bob of the picked piece. Each frame moves it by -(5.5 - counter)*0.0006: up 0.0027
 			// at counter 10, down 0.0027 at 1. Over a run from 10 to 1 the steps sum to zero, so
 			// the piece ends at its starting height.
-			float i2 = GameObject.Find("piece_" + (drag1_at)).transform.position.y - ((5.5f - drag1_animator) * 0.0006f);
-			var bet = GameObject.Find("piece_" + (drag1_at)).transform.position;
-			float bph;
-			bet.y = bph = i2;
-			var dfs = GameObject.Find("piece_" + (drag1_at)).transform.position = bet;
+			float y = GameObject.Find("piece_" + (drag1_at)).transform.position.y - ((5.5f - drag1_animator) * 0.0006f);
+			var position = GameObject.Find("piece_" + (drag1_at)).transform.position;
+			position.y = y;
+			GameObject.Find("piece_" + (drag1_at)).transform.position = position;
 			drag1_animator--;
 		}
 		if (C0.c0_moves2do.Length > 0)
 		{
 			if (move_animator > 0)
 			{
-				string moveto = C0.c0_moves2do.Substring(0, 2);
-				string moveat = C0.c0_moves2do.Substring(2, 2);
+				string movefrom = C0.c0_moves2do.Substring(0, 2);
+				string moveto = C0.c0_moves2do.Substring(2, 2);
 				string promoteTo = ((C0.c0_moves2do.Length > 4) && (C0.c0_moves2do.Substring(4, 1) == "[")) ? (C0.c0_moves2do.Substring(5, 1)) : (" ");
-				GameObject piece2move = null;
-				piece2move = GameObject.Find((("piece_") + (moveto)));
+				GameObject piece2move = GameObject.Find("piece_" + movefrom);
 				// For a promotion the board already holds the new piece on the target square, but
 				// the model being moved is still a pawn, so the type is forced to "p". Otherwise
 				// the type is read from the target square, where the piece now stands.
-				string piecetype2move = ("QRBN".IndexOf(promoteTo) < 0) ? (C0.c0_D_what_at(moveat).Substring(1, 1)) : ("p");
-				string piececolor2move = C0.c0_D_what_at(moveat).Substring(0, 1);
+				string piecetype2move = ("QRBN".IndexOf(promoteTo) < 0) ? (C0.c0_D_what_at(moveto).Substring(1, 1)) : ("p");
+				string piececolor2move = C0.c0_D_what_at(moveto).Substring(0, 1);
 				string piecelongtyping = piecelongtype(piecetype2move, piececolor2move);
+				var moveFrom_V3 = PiecePosition(piecelongtyping, movefrom);
 				var moveTo_V3 = PiecePosition(piecelongtyping, moveto);
-				var moveAt_V3 = PiecePosition(piecelongtyping, moveat);
 				// Linear step toward the target. With the counter starting at 10, the first frame
 				// covers 1/10 of the way, and the frame where the counter is 1 reaches (11-1)/10,
 				// the full distance.
-				piece2move.transform.position = moveTo_V3 + (moveAt_V3 - moveTo_V3) / 10 * (11 - move_animator);
+				piece2move.transform.position = moveFrom_V3 + (moveTo_V3 - moveFrom_V3) / 10 * (11 - move_animator);
 				if ((piecelongtyping.IndexOf("knight") >= 0) || ((promoteTo == "0") && (piecelongtyping == "rook")))
 				{
 					// Knights, and rooks flagged with "0", get extra lift so they hop over pieces.
@@ -1229,11 +1225,10 @@ public class Scriptings : MonoBehaviour
 					// build up. Counter 10 gives (10+3)*0.2 = 2.6, 5 gives 1.6, 4 gives
 					// (4-1+3)*0.2 = 1.2, and 1 gives (1-4+3)*0.2 = 0, so the piece lands flat on
 					// the last frame.
-					float ss = piece2move.transform.position.y + ((move_animator - (5 - (move_animator <= 5 ? move_animator : 5)) + 3) * 0.2f);
-					var dfg = piece2move.transform.position;
-					float fht;
-					dfg.y = fht = ss;
-					var syru = piece2move.transform.position = dfg;
+					float y = piece2move.transform.position.y + ((move_animator - (5 - (move_animator <= 5 ? move_animator : 5)) + 3) * 0.2f);
+					var position = piece2move.transform.position;
+					position.y = y;
+					piece2move.transform.position = position;
 				}
 				move_animator--;
 				// With animation on, a captured piece is removed once the counter has fallen to 3,
@@ -1241,16 +1236,15 @@ public class Scriptings : MonoBehaviour
 				// only frame.
 				if (!drawAnim || (move_animator == 3))
 				{
-					GameObject pieceTarget = null;
-					pieceTarget = GameObject.Find((("piece_") + (moveat)));
+					GameObject pieceTarget = GameObject.Find("piece_" + moveto);
 					if (pieceTarget == null)
 					{
 						// En passant: a pawn that changes file onto an empty square captures the
 						// pawn on the target file at the mover's starting rank. For example, e5 to
 						// d6 removes d5.
-						if ((piecelongtyping == "pawn") && (moveto.Substring(0, 1) != moveat.Substring(0, 1)))
+						if ((piecelongtyping == "pawn") && (movefrom.Substring(0, 1) != moveto.Substring(0, 1)))
 						{
-							pieceTarget = GameObject.Find((("piece_") + (moveat.Substring(0, 1))) + (moveto.Substring(1, 1)));
+							pieceTarget = GameObject.Find((("piece_") + (moveto.Substring(0, 1))) + (movefrom.Substring(1, 1)));
 							if (pieceTarget != null)
 							{
 								Destroy(pieceTarget);
@@ -1264,13 +1258,13 @@ public class Scriptings : MonoBehaviour
 				}
 				if (move_animator == 0)
 				{
-					piece2move.name = "piece_" + (moveat);
+					piece2move.name = "piece_" + (moveto);
 					// A promoted pawn model is replaced by a freshly cloned piece of the new type
 					// and the same colour.
 					if ("QRBN".IndexOf(promoteTo) >= 0)
 					{
 						Destroy(piece2move);
-						CreatePiece(piececolor2move, piecelongtype(promoteTo, piececolor2move), moveat);
+						CreatePiece(piececolor2move, piecelongtype(promoteTo, piececolor2move), moveto);
 					}
 					// Entries are four characters (from, to), or seven when a "[" in the fifth
 					// position carries a code in the sixth. An entry is dropped only on its final
@@ -1341,11 +1335,11 @@ public class Scriptings : MonoBehaviour
 					Global.hod_player_last = C0.c0_D_last_move_was();
 					if (Global.hod_player.Length > 0)
 					{
-						string gh1 = "" + Global.hod_player[0] + Global.hod_player[1];
-						string gh2 = "" + Global.hod_player[2] + Global.hod_player[3];
-						if (C0.c0_D_can_be_moved(gh1, gh2))
+						string hod_from = "" + Global.hod_player[0] + Global.hod_player[1];
+						string hod_to = "" + Global.hod_player[2] + Global.hod_player[3];
+						if (C0.c0_D_can_be_moved(hod_from, hod_to))
 						{
-							C0.c0_move_to(gh1, gh2);
+							C0.c0_move_to(hod_from, hod_to);
 							C0.c0_sidemoves = -C0.c0_sidemoves;
 							engineStatus = 0;
 						}
