@@ -32,7 +32,7 @@ public virtual void Update() {
 	}
 }
 public virtual void OnGUI() {
-	UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(logo));
+	UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), logo);
 	// In preload mode the loading text shows while time is above zero. After that it is replaced
 	// by a button 1.5 times the 511x158 base size, centred horizontally.
 	if (Flag_preload) {

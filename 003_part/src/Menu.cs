@@ -158,10 +158,10 @@ public virtual void OnGUI() {
 	Global.menu_st = menu_status;
 	// Every sub-screen draws fon_ first. The puzzle screen (status 5) then draws fon_2 over it.
 	if (menu_status != 0) {
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(fon_));
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), fon_);
 	}
 	if (menu_status == 0) {
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(fon_3));
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), fon_3);
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 + 350 * scale, 450 * scale, 209 * scale * 2.5f, 111 * scale * 2.5f), string.Empty, newgame)) {
 			menu_status = 1;
 		}
@@ -402,7 +402,7 @@ public virtual void OnGUI() {
 		}
 	}
 	if (menu_status == 5) {
-		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(((float)(0)), ((float)(0)), ((float)(UnityEngine.Screen.width)), ((float)(UnityEngine.Screen.height))), (UnityEngine.Texture)(fon_2));
+		UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0, 0, UnityEngine.Screen.width, UnityEngine.Screen.height), fon_2);
 		if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - 339 * scale * 2 / 2, UnityEngine.Screen.height - 130 * scale * 2, 339 * scale * 2, 110 * scale * 2), string.Empty, Go_back)) {
 			menu_status = 1;
 		}
@@ -419,53 +419,41 @@ public virtual void OnGUI() {
 				list_next--;
 			}
 		}
-		{
-			int row = 0;
-			while (row < 3) {
-				{
-					{
-						int col = 0;
-						while (col < 5) {
-							{
-								// The puzzle index is col + row*5 + 15*list_next, starting at 0,
-								// and the label shows index+1. For example, row 1, col 2 on page 1
-								// gives index 22 and label 23. Tiles past max_z are not drawn.
-								if (Global.max_z >= (col + (row * 5)) + (15 * list_next) + 1) {
-									// Puzzles numbered above Zadachnik_open are drawn with the
-									// "off" style, and clicking them does nothing.
-									if (Global.Zadachnik_open >= (col + (row * 5)) + (15 * list_next) + 1) {
-										// Columns sit 290*scale apart. Column 0 starts 725*scale
-										// left of the screen centre, and rows sit 300*scale apart
-										// from 100*scale down.
-										if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (1450 - (580 * col)) * scale / 2, (100 + (300 * row)) * scale, 270 * scale, 270 * scale), string.Empty + ((col + (row * 5)) + (15 * list_next) + 1), podlozka_zadach)) {
-											Global.num_line = (col + (row * 5)) + (15 * list_next);
-											// lines_z is indexed from 0, so the stored index is
-											// used without the +1 shown on the tile.
-											Global.lines_game = Global.lines_z[(col + (row * 5)) + (15 * list_next)];
-											// Puzzles use a fixed search depth of 4 and a JsJester
-											// depth of 2, whatever skill is selected. The player
-											// always plays white.
-											Global.glubina_proscheta = 4;
-											JsJester.Js_maxDepth = 2;
-											Global.new_game_poz = 2;
-											Global.player_wite = 1;
-											Global.game_plays_count = Global.game_plays_count + 1;
-											UnityEngine.PlayerPrefs.SetInt("GPC", Global.game_plays_count);
-											Global.game_play_num = 2;
-											Global.skin_figure = UnityEngine.PlayerPrefs.GetInt("Num_skyn");
-											Global.skin_on = UnityEngine.PlayerPrefs.GetInt("Num_bk");
-											UnityEngine.Application.LoadLevel("preloud");
-										}
-									}
-									else if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (1450 - (580 * col)) * scale / 2, (100 + (300 * row)) * scale, 270 * scale, 270 * scale), string.Empty + ((col + (row * 5)) + (15 * list_next) + 1), podlozka_zadach_off)) {
-									}
-								}
-							}
-							col++;
+		for (int row = 0; row < 3; row++) {
+			for (int col = 0; col < 5; col++) {
+				// The puzzle index is col + row*5 + 15*list_next, starting at 0,
+				// and the label shows index+1. For example, row 1, col 2 on page 1
+				// gives index 22 and label 23. Tiles past max_z are not drawn.
+				if (Global.max_z >= (col + (row * 5)) + (15 * list_next) + 1) {
+					// Puzzles numbered above Zadachnik_open are drawn with the
+					// "off" style, and clicking them does nothing.
+					if (Global.Zadachnik_open >= (col + (row * 5)) + (15 * list_next) + 1) {
+						// Columns sit 290*scale apart. Column 0 starts 725*scale
+						// left of the screen centre, and rows sit 300*scale apart
+						// from 100*scale down.
+						if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (1450 - (580 * col)) * scale / 2, (100 + (300 * row)) * scale, 270 * scale, 270 * scale), string.Empty + ((col + (row * 5)) + (15 * list_next) + 1), podlozka_zadach)) {
+							Global.num_line = (col + (row * 5)) + (15 * list_next);
+							// lines_z is indexed from 0, so the stored index is
+							// used without the +1 shown on the tile.
+							Global.lines_game = Global.lines_z[(col + (row * 5)) + (15 * list_next)];
+							// Puzzles use a fixed search depth of 4 and a JsJester
+							// depth of 2, whatever skill is selected. The player
+							// always plays white.
+							Global.glubina_proscheta = 4;
+							JsJester.Js_maxDepth = 2;
+							Global.new_game_poz = 2;
+							Global.player_wite = 1;
+							Global.game_plays_count = Global.game_plays_count + 1;
+							UnityEngine.PlayerPrefs.SetInt("GPC", Global.game_plays_count);
+							Global.game_play_num = 2;
+							Global.skin_figure = UnityEngine.PlayerPrefs.GetInt("Num_skyn");
+							Global.skin_on = UnityEngine.PlayerPrefs.GetInt("Num_bk");
+							UnityEngine.Application.LoadLevel("preloud");
 						}
 					}
+					else if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width / 2 - (1450 - (580 * col)) * scale / 2, (100 + (300 * row)) * scale, 270 * scale, 270 * scale), string.Empty + ((col + (row * 5)) + (15 * list_next) + 1), podlozka_zadach_off)) {
+					}
 				}
-				row++;
 			}
 		}
 	}
