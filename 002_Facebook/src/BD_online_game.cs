@@ -91,9 +91,9 @@ public class BD_online_game: MonoBehaviour {
 		}
 	}
 	
-	public IEnumerator cancel_random_game(string delete_gaem)
+	public IEnumerator cancel_random_game(string delete_game)
 	{
-		WWW www = new WWW(string.Format("{0}?method=cancel_random_game&name={1}", Config.ServerUri, delete_gaem));
+		WWW www = new WWW(string.Format("{0}?method=cancel_random_game&name={1}", Config.ServerUri, delete_game));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -104,9 +104,9 @@ public class BD_online_game: MonoBehaviour {
 		Debug.Log ("Result Delete game: " + www.text);
 	}
 
-	public IEnumerator NewGame(string name_new_gaem, string name_new_gaem2)
+	public IEnumerator NewGame(string name_new_game, string name_new_game2)
 	{
-		WWW www = new WWW(string.Format("{0}?method=new_game&name1={1}&name2={2}", Config.ServerUri, name_new_gaem, name_new_gaem2));
+		WWW www = new WWW(string.Format("{0}?method=new_game&name1={1}&name2={2}", Config.ServerUri, name_new_game, name_new_game2));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -131,7 +131,6 @@ public class BD_online_game: MonoBehaviour {
 			yield break;
 		}
 		Debug.Log ("Connect: " + www.text);
-		string st = www.text;
 	}
 
 	public IEnumerator update_time(string name)
@@ -146,9 +145,9 @@ public class BD_online_game: MonoBehaviour {
 		}
 	}
 
-	public IEnumerator DeleteGame(string delete_gaem)
+	public IEnumerator DeleteGame(string delete_game)
 	{
-		WWW www = new WWW(string.Format("{0}?method=delete_game&name={1}", Config.ServerUri, delete_gaem));
+		WWW www = new WWW(string.Format("{0}?method=delete_game&name={1}", Config.ServerUri, delete_game));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -163,7 +162,6 @@ public class BD_online_game: MonoBehaviour {
 	public IEnumerator MyGame(string My_name)
 	{
 		WWW www = new WWW(string.Format("{0}?method=all_games&name={1}", Config.ServerUri, My_name));
-		bool my_game_yes = false;
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -186,10 +184,9 @@ public class BD_online_game: MonoBehaviour {
 	}
 
 	//Запросить мои игры
-	public IEnumerator AllMyGame(string AllMy_gaem, string My_name, int num_friend)
+	public IEnumerator AllMyGame(string AllMy_game, string My_name, int num_friend)
 	{
-		WWW www = new WWW(string.Format("{0}?method=all_my_games&name={1}&my_name={2}", Config.ServerUri, AllMy_gaem, My_name));
-		bool my_game_yes = false;
+		WWW www = new WWW(string.Format("{0}?method=all_my_games&name={1}&my_name={2}", Config.ServerUri, AllMy_game, My_name));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -217,10 +214,9 @@ public class BD_online_game: MonoBehaviour {
 	}
 
 	//Запросить мои игры
-	public IEnumerator AllWhisMyGame(string AllMy_gaem, string My_name, int num_friend)
+	public IEnumerator AllWhisMyGame(string AllMy_game, string My_name, int num_friend)
 	{
-		WWW www = new WWW(string.Format("{0}?method=all_my_games&name={1}&my_name={2}", Config.ServerUri, AllMy_gaem, My_name));
-		bool my_game_yes = false;
+		WWW www = new WWW(string.Format("{0}?method=all_my_games&name={1}&my_name={2}", Config.ServerUri, AllMy_game, My_name));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -280,8 +276,7 @@ public class BD_online_game: MonoBehaviour {
 		var dic = pars.Select(n => n.Split(new char[] { '=' }, StringSplitOptions.RemoveEmptyEntries))
 			.ToDictionary(k => k[0], v => v[1]);
 
-		int reiting;
-		reiting = int.Parse (dic ["reiting_game"]);
+		int reiting = int.Parse (dic ["reiting_game"]);
 		reiting += up_rate;
 
 		if (reiting < 0) {
@@ -313,9 +308,9 @@ public class BD_online_game: MonoBehaviour {
 	}
 
 	//Запросить свою игру
-	public IEnumerator GetGame(string get_gaem, bool LoadL)
+	public IEnumerator GetGame(string get_game, bool LoadL)
 	{
-		WWW www = new WWW(string.Format("{0}?method=get_game&name={1}", Config.ServerUri, get_gaem));
+		WWW www = new WWW(string.Format("{0}?method=get_game&name={1}", Config.ServerUri, get_game));
 		if (!www.isDone) {
 			yield return www;
 		}
@@ -324,17 +319,16 @@ public class BD_online_game: MonoBehaviour {
 			yield break;
 		}
 
-		Debug.Log ("Name Get game: " + get_gaem);
+		Debug.Log ("Name Get game: " + get_game);
 		Debug.Log ("Result Get game: " + www.text);
 		
-		string[] pars = www.text.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries).ToArray();
+		string[] pars = www.text.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
 		Debug.Log ("Result pars: " + pars[0]);
 		var dic = pars.Select(n => n.Split(new char[] { '=' }, StringSplitOptions.RemoveEmptyEntries))
 			.ToDictionary(k => k[0], v => v[1]);
 
 		Debug.Log ("Result DOSKA: " + dic ["data_doska"]);
-		string sv_dos;
-		sv_dos=dic ["data_doska"];
+		string sv_dos=dic ["data_doska"];
 
 		sv_dos=sv_dos.Replace("[del]"," ");
 
@@ -350,9 +344,9 @@ public class BD_online_game: MonoBehaviour {
 
 
 	//Обновить свою игру
-	public IEnumerator UpdateGame(string update_gaem, string doska, string last_hod, string who_last)
+	public IEnumerator UpdateGame(string update_game, string doska, string last_hod, string who_last)
 	{
-		WWW www = new WWW(string.Format("{0}?method=update_game&name={1}&doska={2}&last_hod={3}&who_last={4}", Config.ServerUri, update_gaem, doska, last_hod, who_last));
+		WWW www = new WWW(string.Format("{0}?method=update_game&name={1}&doska={2}&last_hod={3}&who_last={4}", Config.ServerUri, update_game, doska, last_hod, who_last));
 		if (!www.isDone) {
 			yield return www;
 		}
