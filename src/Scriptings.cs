@@ -671,10 +671,10 @@ public class Scriptings : MonoBehaviour
 			{
 				if (!Global.online)
 				{
-					RaycastHit s = default;
-					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out s, 1000) && (s.rigidbody != null) && (!Global.opt_game))
+					RaycastHit hit = default;
+					if (Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit, 1000) && (hit.rigidbody != null) && (!Global.opt_game))
 					{
-						if (s.collider.gameObject.name == "TakeBack")
+						if (hit.collider.gameObject.name == "TakeBack")
 						{
 							timer_end = 0;
 							if (Global.game_play_num == 2)
@@ -683,7 +683,7 @@ public class Scriptings : MonoBehaviour
 							}
 							button_push = 2;
 						}
-						if (s.collider.gameObject.name == "Bonus")
+						if (hit.collider.gameObject.name == "Bonus")
 						{
 							button_push = 1;
 						}
@@ -944,9 +944,9 @@ public class Scriptings : MonoBehaviour
 				}
 				// The first character of a piece is its colour, "w" or "b". A side of 0 or less is
 				// treated as Black here.
-				string xg = C0.c0_D_what_at(vat);
+				string piece = C0.c0_D_what_at(vat);
 				// If there IS piece with current color
-				if ((xg.Length > 0) && (xg.Substring(0, 1) == ((C0.c0_side <= 0) ? "b" : "w")))
+				if ((piece.Length > 0) && (piece.Substring(0, 1) == ((C0.c0_side <= 0) ? "b" : "w")))
 				{
 					// A new piece can be picked only after the previous lift animation has
 					// finished.
@@ -1141,15 +1141,15 @@ public class Scriptings : MonoBehaviour
 
 	public virtual void position2board()
 	{
-		string ma3 = C0.c0_position;
+		string position = C0.c0_position;
 		// c0_position is read in 5-character records: colour, piece letter, then the two-character
 		// square. The fifth character is skipped.
-		for (int i1 = 0; ma3.Length > i1; i1 += 5)
+		for (int i1 = 0; position.Length > i1; i1 += 5)
 		{
-			string data2 = ma3.Substring(i1, 1);
-			string data3 = ma3.Substring(i1 + 1, 1);
-			string data4 = ma3.Substring(i1 + 2, 2);
-			CreatePiece(data2, piecelongtype(data3, data2), data4);
+			string color = position.Substring(i1, 1);
+			string letter = position.Substring(i1 + 1, 1);
+			string square = position.Substring(i1 + 2, 2);
+			CreatePiece(color, piecelongtype(letter, color), square);
 		}
 	}
 
