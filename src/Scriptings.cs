@@ -820,7 +820,7 @@ public class Scriptings : MonoBehaviour
 		// Mirrors a square through the board centre for the view from Black. File a..h becomes
 		// h..a and rank r becomes 9-r, so "b2" becomes "g7", and applying it twice returns the
 		// original square.
-		char a = Convert.ToChar(Convert.ToInt32("a"[0]) + (Convert.ToInt32("h"[0]) - Convert.ToInt32(ats[0])));
+		char a = Convert.ToChar(Convert.ToInt32('a') + (Convert.ToInt32('h') - Convert.ToInt32(ats[0])));
 		string b = (9 - Convert.ToInt32(ats.Substring(1, 1))).ToString();
 		return a + b;
 	}
@@ -850,7 +850,7 @@ public class Scriptings : MonoBehaviour
 				{
 					for (int n = 8; n > 0; n--)
 					{
-						string data1 = "plane_" + (Convert.ToChar(Convert.ToInt32("a"[0]) + i)) + (n.ToString());
+						string data1 = "plane_" + (Convert.ToChar(Convert.ToInt32('a') + i)) + (n.ToString());
 						var plane = GameObject.Find(data1);
 						if (plane != null)
 						{
@@ -908,7 +908,7 @@ public class Scriptings : MonoBehaviour
 			{
 				for (int n = 8; n > 0; n--)
 				{
-					string data1 = "plane_" + (Convert.ToChar(Convert.ToInt32("a"[0]) + i)) + (n.ToString());
+					string data1 = "plane_" + (Convert.ToChar(Convert.ToInt32('a') + i)) + (n.ToString());
 					var plane = GameObject.Find(data1);
 					if (plane != null)
 					{
@@ -1022,7 +1022,7 @@ public class Scriptings : MonoBehaviour
 		{
 			for (int n = 8; n > 0; n--)
 			{
-				string plane_name = "plane_" + (Convert.ToChar(Convert.ToInt32("a"[0]) + vv)) + (n.ToString());
+				string plane_name = "plane_" + (Convert.ToChar(Convert.ToInt32('a') + vv)) + (n.ToString());
 				if ((plane_name != "plane_a8") && (plane_name != "plane_h1"))
 				{
 					// Clones plane_a8 for the other 62 squares, stepping vv files right of a and
@@ -1060,7 +1060,7 @@ public class Scriptings : MonoBehaviour
 		float x_delta = (h1.transform.position.x - a8.transform.position.x) / 7;
 		float y_delta = (h1.transform.position.y - a8.transform.position.y) / 7;
 		float z_delta = (h1.transform.position.z - a8.transform.position.z) / 7;
-		int xtr = Convert.ToInt32(piece_from[0]) - Convert.ToInt32("a"[0]);
+		int xtr = Convert.ToInt32(piece_from[0]) - Convert.ToInt32('a');
 		int ytr = Convert.ToInt32(piece_from.Substring(1, 1));
 		// Shifts the template from its scene square to h1. "f1" gives xtr 5 and ytr 1, so the
 		// template moves two file steps and no rank steps.
@@ -1121,7 +1121,7 @@ public class Scriptings : MonoBehaviour
 		float rotateZ_delta = -(h1.transform.rotation.z - a8.transform.rotation.z) / 7;
 
 		GameObject sourcepiece = GameObject.Find((piecetype.IndexOf("Particle") < 0) ? ("chessboard_min2/" + piecetype) : (piecetype));
-		int xtr = Convert.ToInt32(piece_at[0]) - Convert.ToInt32("a"[0]);
+		int xtr = Convert.ToInt32(piece_at[0]) - Convert.ToInt32('a');
 		int ytr = Convert.ToInt32(piece_at.Substring(1, 1));
 		// Square names are game coordinates; when playing Black the view is mirrored as in
 		// Revert_at.
@@ -1244,7 +1244,7 @@ public class Scriptings : MonoBehaviour
 						// d6 removes d5.
 						if ((piecelongtyping == "pawn") && (movefrom.Substring(0, 1) != moveto.Substring(0, 1)))
 						{
-							pieceTarget = GameObject.Find((("piece_") + (moveto.Substring(0, 1))) + (movefrom.Substring(1, 1)));
+							pieceTarget = GameObject.Find("piece_" + moveto.Substring(0, 1) + movefrom.Substring(1, 1));
 							if (pieceTarget != null)
 							{
 								Destroy(pieceTarget);
@@ -1489,7 +1489,7 @@ public class Scriptings : MonoBehaviour
 						{
 							for (int n = 8; n > 0; n--)
 							{
-								string data1 = "piece_" + (Convert.ToChar(Convert.ToInt32("a"[0]) + v1)) + (n.ToString());
+								string data1 = "piece_" + (Convert.ToChar(Convert.ToInt32('a') + v1)) + (n.ToString());
 								GameObject data2 = GameObject.Find(data1);
 								if (data2 != null)
 								{
