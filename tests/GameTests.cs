@@ -1,4 +1,5 @@
-// Jobs 7 to 12, 17 and 19 of shared/JOBS.md: the game against the computer in the example's game scene.
+// The game against the computer in the example's game scene: moves, engine, results, take back,
+// hint, puzzles, stars and lights.
 using System.Linq;
 using UnityEngine;
 using Xunit;

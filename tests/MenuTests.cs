@@ -1,4 +1,5 @@
-// Jobs 1 to 6, 13, 14 and 18 of shared/JOBS.md, through the example's scenes.
+// Splash, loading screen, lobby, menu, options, shared state and the Facebook loader, through the
+// example's scenes.
 using System.Linq;
 using UnityEngine;
 using Xunit;

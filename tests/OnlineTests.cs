@@ -1,5 +1,5 @@
-// Jobs 15 and 16 of shared/JOBS.md: BD_online_game against the server in stubs/server on a loopback
-// port, reached through http_proxy as the README starts it, and the online game scene.
+// BD_online_game against the server in stubs/server on a loopback port, reached through http_proxy
+// as the README starts it, and the online game scene.
 using System;
 using System.Net;
 using System.Net.Sockets;
